@@ -1,0 +1,525 @@
+using UnityEngine;
+using System.Collections;
+using System.Collections.Generic;
+
+/// <summary>
+/// Pools barrier objects and re-deals them ahead of the player: each call to prepeareNextBarrier
+/// takes the oldest pooled barrier, moves it nextBarrierWidth further along z and gives it a fresh
+/// random layout.
+/// </summary>
+public class BarrierControl : MonoBehaviour {
+
+    public float nextBarrierWidth = 50;
+
+    public GameObject barrierTemp;
+    public GameObject[] gemsObject;
+    public GameObject playgroundBarriers;
+
+    public float nextBarrierWidthTotal = 0;
+    private int barrierCount = 0;
+    private GameObject[] barrierPooling;
+
+    private Barrier lastBarrier;
+
+    private GameObject barrierGame;
+
+    public List<GameObject> barriersList;
+    private MainControls mainControls;
+    private int samePartTypePercent = 0;
+    private int createBarrierCount = 0;
+
+    public ExtraFeatureBarrier extraFeatureBarrier;
+
+    // Use this for initialization
+    void Start()
+    {
+        mainControls = base.gameObject.GetComponent<MainControls>();
+
+    }
+
+    // Update is called once per frame
+    void Update()
+    {
+        if (Input.GetKeyDown(KeyCode.X))
+        {
+            mainControls.firstSetting();
+        }
+
+        if (Input.GetKeyDown(KeyCode.Z))
+        {
+            mainControls.continueGame();
+        }
+    }
+    
+    /// <summary>
+    /// Builds a pool of three barriers. Pool size and spacing together decide how far ahead
+    /// barriers exist: with width 50, three barriers cover 150 units of z.
+    /// </summary>
+    public void firstSetttings(int PartCount, int PartStyleIndex)
+    {
+        extraFeatureBarrier = new ExtraFeatureBarrier();
+        extraFeatureBarrier.settings();
+        // Destroys the previous pool before a new list replaces it; otherwise old barriers would
+        // stay in the scene with no reference to them.
+        removeAllBarriers();
+        nextBarrierWidthTotal = 0;
+
+        barriersList = new List<GameObject>();
+        createBarriers();
+        createBarriers();
+        createBarriers();
+
+        createBarrierCount = 0;
+        barrierCount = 0;
+
+        // The template is hidden only after the copies are made, so every Instantiate call clones
+        // it while it is still active.
+        barrierTemp.SetActive(false);
+
+        // Counters are reset before the first deal, so that barrier is numbered 1 and gets no
+        // changing parts.
+        prepeareNextBarrier();
+        
+        if (mainControls.gameType == EnumGameType.game_double)
+        {
+        } else if (mainControls.gameType == EnumGameType.game_trible)
+        {
+
+        }
+    }
+
+    private void removeAllBarriers()
+    {
+        if (barriersList != null)
+        {
+            for (var i = 0; i < barriersList.Count; i++)
+            {
+                Destroy(barriersList[i]);
+            }
+        }
+    }
+
+    public void newGameSettings()
+    {
+        extraFeatureBarrier = new ExtraFeatureBarrier();
+        extraFeatureBarrier.settings();
+        barrierCount = 1;
+        // Lays out the last dealt barrier again after every pooled barrier has been hidden,
+        // because prepeareDesign sets its own object active again.
+        lastBarrier.prepeareDesign();
+        for (var i = 0; i < barriersList.Count; i++)
+        {
+            barriersList[i].SetActive(false);
+        }
+        lastBarrier.prepeareDesign();
+        newGameSetting2();
+    }
+
+    private void newGameSetting2()
+    {
+        StopAllCoroutines();
+        Vector3 pos = mainControls.gamerControl.gamer.transform.localPosition;
+        mainControls.gamerControl.gamer.transform.localPosition = new Vector3(pos.x, pos.y, 0);
+        nextBarrierWidthTotal = 0;
+        nextBarrierWidthTotal += nextBarrierWidth;
+        lastBarrier.transform.localPosition = new Vector3(lastBarrier.transform.localPosition.x, 0, nextBarrierWidthTotal);
+    }
+
+    public void continueGame()
+    {
+        // firstBarrier is read but never used. Only the most recently dealt barrier is reset.
+        Barrier firstBarrier = barriersList[barriersList.Count - 1].GetComponent<Barrier>();
+        Barrier barrier = lastBarrier;
+        for (int i = 0; i < barrier.partChange.Length; i++)
+        {
+            barrier.partChange[i] = false;
+        }
+
+        // Undoes the count increase from the barrier being dealt again, so its name and the
+        // first-barrier rules line up again.
+        barrierCount--;
+
+        // Adds a small extra gap to the running z total so the next barrier is placed a bit
+        // further away after a continue.
+        nextBarrierWidthTotal += 20;
+
+        barrier.prepeareDesign();
+    }
+
+    /// <summary>
+    /// Instantiates one barrier from the template with a/b part pairs for the current mode, then
+    /// appends it to the pool hidden. barriersList must already exist before this is called.
+    /// </summary>
+    private void createBarriers()
+    {
+        mainControls = base.gameObject.GetComponent<MainControls>();
+
+        GameObject barrier = Instantiate(barrierTemp, new Vector3(0, 0, 0), Quaternion.identity) as GameObject;
+
+        int loopCount = 0;
+        if (mainControls.gameType == EnumGameType.game_double)
+        {
+            // Double mode needs 2 copies of each shape and triple needs 4, because prepeareDesign
+            // may ask for up to that many a_N or b_N children by index.
+            loopCount = 2;
+            barrier.transform.Find("GameDouble").gameObject.SetActive(true);
+            barrier.transform.Find("GameTrible").gameObject.SetActive(false);
+            barrier.transform.Find("0").localPosition = new Vector3(0, 0, 0);
+        } else if (mainControls.gameType == EnumGameType.game_trible)
+        {
+            loopCount = 4;
+            barrier.transform.Find("GameDouble").gameObject.SetActive(false);
+            barrier.transform.Find("GameTrible").gameObject.SetActive(true);
+            barrier.transform.Find("0").localPosition = new Vector3(0.09f, 0, 0);
+        }
+
+        for (int i = 0; i < loopCount; i++)
+        {
+            GameObject a_tempPart = Instantiate(mainControls.gamersBarriersType[mainControls.partStylesIndex].transform.Find("a_").gameObject, new Vector3(0, 0, 0), Quaternion.identity) as GameObject;
+            GameObject b_tempPart = Instantiate(mainControls.gamersBarriersType[mainControls.partStylesIndex].transform.Find("b_").gameObject, new Vector3(0, 0, 0), Quaternion.identity) as GameObject;
+            // The a_0, b_1, ... suffixes are what Barrier.prepeareDesign looks up with Find, so
+            // these names must stay in step with it.
+            a_tempPart.name = "a_" + i;
+            b_tempPart.name = "b_" + i;
+            a_tempPart.transform.parent = barrier.transform.Find("0");
+            b_tempPart.transform.parent = barrier.transform.Find("0");
+        }
+        
+        barrier.AddComponent<Barrier>();
+        barrier.GetComponent<Barrier>().gameType = mainControls.gameType;
+        barrier.transform.parent = playgroundBarriers.transform;
+        barrier.SetActive(false);
+
+        barriersList.Add(barrier);
+
+    }
+
+    public void prepeareNextBarrier()
+    {
+        // Rotates the pool: the front barrier, which is the one furthest behind, goes to the back
+        // and is reused as the newest one ahead.
+        GameObject barrier = barriersList[0];
+        barriersList.Remove(barriersList[0]);
+        barriersList.Add(barrier);
+
+
+        barrierCount++;
+        // Each deal moves forward by one width. For example, widths of 50 give z = 50, 100, 150
+        // for the first three deals.
+        nextBarrierWidthTotal += nextBarrierWidth;
+        barrier.transform.localPosition = new Vector3(barrier.transform.localPosition.x, 0, nextBarrierWidthTotal);
+        
+        barrier.name = "barrier_" + barrierCount;
+
+        Barrier fx = barrier.GetComponent<Barrier>();
+        fx.mainControls = mainControls;
+        
+        bool noWork = true;
+
+        
+        //part type
+        while (noWork)
+        {
+            noWork = false;
+            
+            if (fx.gameType == EnumGameType.game_double)
+            {
+                fx.partTypes = new EnumPartType[2];
+                fx.partChange = new bool[2];
+
+                int one = UnityEngine.Random.Range(0, 100);
+                if (one < 51)
+                {
+                    fx.partTypes[0] = EnumPartType.a;
+                    fx.partTypes[1] = EnumPartType.b;
+                }
+                else
+                {
+                    fx.partTypes[0] = EnumPartType.b;
+                    fx.partTypes[1] = EnumPartType.a;
+                }
+            }
+            if (fx.gameType == EnumGameType.game_trible)
+            {
+                fx.partTypes = new EnumPartType[3];
+                fx.partChange = new bool[3];
+
+                int one = UnityEngine.Random.Range(0, 100);
+                if (one < 51)
+                {
+                    fx.partTypes[0] = EnumPartType.a;
+                    fx.partTypes[1] = EnumPartType.b;
+                }
+                else
+                {
+                    fx.partTypes[0] = EnumPartType.b;
+                    fx.partTypes[1] = EnumPartType.a;
+                }
+
+                one = UnityEngine.Random.Range(0, 100);
+                if (one < 51)
+                {
+                    fx.partTypes[2] = EnumPartType.a;
+                }
+                else
+                {
+                    fx.partTypes[2] = EnumPartType.b;
+                }
+            }
+
+            if (mainControls.gamerRowTransition.Count > 0)
+            {
+                int last = mainControls.gamerRowTransition[mainControls.gamerRowTransition.Count - 1];
+                int sayi = 0;
+                // Counts how many of the most recent entries in gamerRowTransition equal the last
+                // one. Setting i to 0 ends the loop at the first entry that differs.
+                for (int i = mainControls.gamerRowTransition.Count; i > 0; i--)
+                {
+                    if (mainControls.gamerRowTransition[i-1] == last)
+                    {
+                        sayi++;
+                    } else
+                    {
+                        i = 0;
+                    }
+                }
+                
+                // A layout is accepted when the roll is at most the limit. With a run of 3 the
+                // chance is about 21/100; with a run above 5 it is about 3/100. A run of 1 always
+                // passes.
+                int gem = UnityEngine.Random.Range(0, 100);
+                int karsilastirmaInt = 100;
+                if (sayi == 2)
+                {
+                    karsilastirmaInt = 50;
+                }
+                if (sayi == 3)
+                {
+                    karsilastirmaInt = 20;
+                }
+                if (sayi > 3)
+                {
+                    karsilastirmaInt = 5;
+                }
+                if (sayi > 5)
+                {
+                    karsilastirmaInt = 2;
+                }
+
+                if (gem > karsilastirmaInt)
+                {
+                    noWork = true;
+                }
+            }
+        }
+
+
+        //change part;
+        float limitChangePercent = 100;
+        // On the first barrier the roll range is capped at 70, so randVal > 70 can never be true
+        // there.
+        if (barrierCount <= 1)
+        {
+            limitChangePercent = 70;
+        }
+        for (int i = 0; i < fx.partChange.Length; i++)
+        {
+            // A part becomes changing when the roll exceeds 70. Each hit lowers the range by 15,
+            // so a second changing part is less likely, and once the range reaches 70 no further
+            // part can change.
+            int randVal = (int)UnityEngine.Random.Range(0, limitChangePercent);
+            bool val = false;
+            if (randVal > 70)
+            {
+                val = true;
+                limitChangePercent -= 15;
+            }
+            fx.partChange[i] = val;
+        }
+        if (barrierCount == 1)
+        {
+            for (int i = 0; i < fx.partChange.Length; i++)
+            {
+                fx.partChange[i] = false;
+            }
+        }
+
+
+        // A bonus row sets every opening to the player's current shape, with 'normal' treated as
+        // a, and marks exactly one random slot as changing. This replaces the random layout chosen
+        // above.
+        fx.extraFeature = false;
+        bool nextPartFeature = extraFeatureBarrier.isNextFeature();
+        if (nextPartFeature)
+        {
+            fx.extraFeature = true;
+            EnumPartType pt = mainControls.gamerControl.partType;
+            if (pt == EnumPartType.normal)
+            {
+                pt = EnumPartType.a;
+            }
+            for (int i = 0; i < fx.partTypes.Length; i++)
+            {
+                fx.partTypes[i] = pt;
+            }
+
+            int num = UnityEngine.Random.Range(0, fx.partChange.Length);
+            for (int i = 0; i < fx.partChange.Length; i++)
+            {
+                fx.partChange[i] = false;
+                if (i == num)
+                {
+                    fx.partChange[i] = true;
+                }
+            }
+        }
+
+
+        barrier.SetActive(true);
+        // Activates the barrier before laying it out; prepeareDesign reactivates it anyway.
+        fx.prepeareDesign();
+
+
+        lastBarrier = fx;
+    }
+
+    private void gemsPrepeare()
+    {
+        float xx = -1 * 1.6f;
+        // Alternates between two gem objects by barrier parity, so the gem near the previous
+        // barrier is not moved while it may still be in view.
+        GameObject gemObject = gemsObject[barrierCount % 2];
+
+        Vector3 currentPos = gemObject.transform.localPosition;
+        // Places the gem between 2/5 and 3/5 of the gap, e.g. 20 to 30 units past the barrier when
+        // the width is 50. Lanes are spaced 1.6 apart, starting at -1.6.
+        float ex = UnityEngine.Random.Range((nextBarrierWidth/5)*2, (nextBarrierWidth / 5) * 3);
+        float yy = UnityEngine.Random.Range(0, mainControls.maxPart);
+        xx += 1.6f * (float)yy;
+        currentPos = new Vector3(xx, currentPos.y, nextBarrierWidthTotal + ex);
+        gemObject.transform.localPosition = currentPos;
+        gemObject.gameObject.SetActive(true);
+
+    }
+
+    public void barrierGameOverFinish()
+    {
+        Transform trans = mainControls.gamerControl.gamer.GetComponent<Transform>();
+        float vect1z = trans.localPosition.z;
+        // Turns the player's distance to the last barrier into how far that barrier should slide,
+        // which is the width minus the remaining gap.
+        float next = lastBarrier.transform.localPosition.z - vect1z;
+        next = nextBarrierWidth - next;
+        barrierCount = 0;
+        StartCoroutine(Enumerator_BarrierGamerOver2(lastBarrier, next));
+    }
+
+    public void barrierGameOver(Barrier barrier)
+    {
+        // Hides every other barrier so that only the one that was hit stays visible for the
+        // game-over animation.
+        for (var i = 0; i < barriersList.Count; i++)
+        {
+            GameObject barrbl = barriersList[i];
+            if (barrbl != barrier.gameObject)
+            {
+                barrbl.gameObject.SetActive(false);
+            }
+        }
+
+        print("Barrier Game over" + barrier.name);
+        for (int i = 0; i < barrier.partChange.Length; i++)
+        {
+            barrier.partChange[i] = false;
+        }
+        barrier.prepeareDesign();
+        MeshRenderer obj1 = new MeshRenderer();
+        MeshRenderer obj2 = new MeshRenderer();
+        // Lane spacing is 1.6, so the second flash mesh is placed over the lane the player was in.
+        float place = mainControls.gamerControl.currentGamerPlace * 1.6f;
+        if (mainControls.gameType == EnumGameType.game_double)
+        {
+            obj1 = barrier.gameObject.transform.Find("GameDouble/gimp").gameObject.GetComponent<MeshRenderer>();
+            obj2 = barrier.gameObject.transform.Find("GameDouble/gimp2").gameObject.GetComponent<MeshRenderer>();
+            obj2.transform.localPosition = new Vector3(place - 0.5f, obj2.transform.localPosition.y, obj2.transform.localPosition.z);
+        } else if (mainControls.gameType == EnumGameType.game_trible)
+        {
+            obj1 = barrier.gameObject.transform.Find("GameTrible/gimp").gameObject.GetComponent<MeshRenderer>();
+            obj2 = barrier.gameObject.transform.Find("GameTrible/gimp2").gameObject.GetComponent<MeshRenderer>();
+            obj2.transform.localPosition = new Vector3(place-1.6f, obj2.transform.localPosition.y, obj2.transform.localPosition.z);
+        }
+
+        StartCoroutine(Enumerator_BarrierGamerOver(barrier, obj1, obj2, 20));
+    }
+
+    /// <summary>
+    /// Flashes obj1 and obj2 in turn every 7 frames while rotating the barrier. It starts sliding
+    /// 'next' units along z only after 20 frames, and calls barrierGameOverEnd when finished.
+    /// </summary>
+    private IEnumerator Enumerator_BarrierGamerOver(Barrier barrier, MeshRenderer obj1, MeshRenderer obj2, float next)
+    {
+
+        float runningTime = 0;
+        int count = 0;
+        bool isloop = true;
+
+        float speedd = 20f;
+        Transform trans = barrier.gameObject.GetComponent<Transform>();
+
+        Vector3 position1 = trans.position;
+        Vector3 position2 = new Vector3(trans.position.x, trans.position.y, trans.position.z + next);// moving end position
+        // Sliding 20 units at speed 20 takes 1 second, not counting the 20 frames before the slide
+        // starts.
+        float totalRunningTime = Vector3.Distance(position1, position2) / speedd;
+
+        while (runningTime < totalRunningTime)
+        {
+            count++;
+            if (count  > 20)
+            {
+                runningTime += Time.deltaTime;
+                trans.position = new Vector3(trans.position.x, trans.position.y, Vector3.Lerp(position1, position2, (runningTime / totalRunningTime)).z);
+
+            }
+            if (count % 7 == 0)
+            {
+                bool isActiv = obj1.enabled;
+                obj1.enabled = !isActiv;
+                obj2.enabled = isActiv;
+            }
+            trans.Rotate(new Vector3(0, Time.deltaTime * totalRunningTime, 0));
+
+            yield return 0;
+        }
+
+        obj1.enabled = false;
+        obj2.enabled = false;
+        mainControls.barrierGameOverEnd();
+        
+    }
+
+    /// <summary>
+    /// Slides the barrier 'next' units along z over a fixed 3.7 s. The start point is read from
+    /// localPosition while the result is written to world position.
+    /// </summary>
+    private IEnumerator Enumerator_BarrierGamerOver2(Barrier barrier, float next)
+    {
+        
+        Transform trans = barrier.gameObject.GetComponent<Transform>();
+
+        Vector3 p1 = trans.localPosition;
+        Vector3 p2 = new Vector3(p1.x, p1.y, p1.z + next);
+
+        float runningTime = 0;
+        float totalRunningTime = 3.7f;
+
+        while (runningTime < totalRunningTime)
+        {
+            runningTime += Time.deltaTime;
+            trans.position = new Vector3(trans.position.x, trans.position.y, Vector3.Lerp(p1, p2, (runningTime / totalRunningTime)).z);
+            yield return 0;
+        }
+        
+
+    }
+}

@@ -1,0 +1,53 @@
+using UnityEngine;
+
+/// <summary>
+/// Decides when bonus rows appear. Nothing happens before the 7th call. From then on the chance
+/// rises by 10 points per call, starting at 30 out of 101 on the 7th. The 12th call always produces
+/// one, and every bonus resets the counter.
+/// </summary>
+public class ExtraFeatureBarrier {
+
+    int count;
+    int extraBegin;
+    int extraEnd;
+    int per;
+    int perAdd;
+
+    public void settings()
+    {
+        count = 0;
+        extraBegin = 7;
+        extraEnd = 12;
+        per = 20;
+        perAdd = 10;
+    }
+    
+    public bool isNextFeature()
+    {
+        count++;
+
+        bool gonder = false;
+        if (count >= extraBegin)
+        {
+            per += perAdd;
+            int gg = Random.Range(0, 101);
+            if (gg < per)
+            {
+                gonder = true;
+            }
+        }
+
+        if (count == extraEnd)
+        {
+            gonder = true;
+        }
+
+        if (gonder)
+        {
+            this.settings();
+        }
+
+        return gonder;
+
+    }
+}

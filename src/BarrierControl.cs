@@ -381,6 +381,7 @@ public class BarrierControl : MonoBehaviour {
 
 
         lastBarrier = fx;
+        gemsPrepeare();
     }
 
     private void gemsPrepeare()

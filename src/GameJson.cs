@@ -186,6 +186,7 @@ public enum EnumSubmitType
 
 [System.Serializable]
 public enum EnumPartType{
+	normal = 0,
 	a = 1,
 	b = 2,
 }

@@ -259,14 +259,18 @@ public class JobTests : GameTest
         RunUntil(() => Active("Canvas/PanelMain"));
         int gold = main.goldTotal;
         main.goldTotal = gold + 200;
+        main.panelCustomize.gameJson.stGamers[0].totalHole = 100;
         Do("click Canvas/PanelMain/butonCustomize", "click Canvas/PanelCustomize/butonTheme", "run 20",
            "click Canvas/PanelCustomize/panelColorCustomize/colorContent/Color_2/Close", "run 30",
+           "click Canvas/PanelCustomize/butonShape", "run 20",
+           "click Canvas/PanelCustomize/panelGamersCustomize/gamerCustomizeContent/Gamer_temp_0/receive", "run 50",
            "click Canvas/PanelCustomize/butonClose", "click Canvas/PanelMain/butonSetting", "click Canvas/PanelMain/butonMusic");
 
         Restart();
 
-        Assert.Equal(gold, main.goldTotal);
-        Assert.Equal(gold.ToString(), Text("Canvas/PanelMain/goldChain/text"));
+        Assert.Equal(gold + 50, main.goldTotal);
+        Assert.Equal((gold + 50).ToString(), Text("Canvas/PanelMain/goldChain/text"));
+        Assert.True(main.panelCustomize.gameJson.stGamers[0].starsGet[0]);
         Assert.True(main.panelCustomize.gameJson.sTColors[2].isOpen);
         Assert.Equal("#9700A9FF", Colour("Canvas/PanelMain/butonPlay"));
         Assert.Equal("Best : 1", Text("Canvas/PanelMain/textBest1"));

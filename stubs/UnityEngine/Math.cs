@@ -34,7 +34,6 @@ namespace UnityEngine
         public static Vector3 operator +(Vector3 a, Vector3 b) => new Vector3(a.x + b.x, a.y + b.y, a.z + b.z);
         public static Vector3 operator -(Vector3 a, Vector3 b) => new Vector3(a.x - b.x, a.y - b.y, a.z - b.z);
         public static Vector3 operator *(Vector3 a, float d) => new Vector3(a.x * d, a.y * d, a.z * d);
-        public static Vector3 operator /(Vector3 a, float d) => new Vector3(a.x / d, a.y / d, a.z / d);
 
         public override string ToString() => string.Format(CultureInfo.InvariantCulture, "({0:0.00}, {1:0.00}, {2:0.00})", x, y, z);
     }
@@ -51,7 +50,7 @@ namespace UnityEngine
         public Color(float r, float g, float b, float a = 1) { this.r = r; this.g = g; this.b = b; this.a = a; }
 
         public override string ToString() =>
-            "#" + string.Concat(Array.ConvertAll(new[] { r, g, b, a }, c => ((int)MathF.Round(c * 255)).ToString("X2")));
+            "#" + string.Concat(Array.ConvertAll(new[] { r, g, b, a }, c => ((int)MathF.Round(Math.Clamp(c, 0, 1) * 255)).ToString("X2")));
     }
 
     public static class ColorUtility

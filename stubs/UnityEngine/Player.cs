@@ -187,7 +187,7 @@ namespace UnityEngine
 
     public enum KeyCode { A, Q, S, X, Z, LeftArrow, RightArrow }
 
-    public enum TouchPhase { Began, Moved, Stationary, Ended, Canceled }
+    public enum TouchPhase { Began }
 
     public struct Touch
     {

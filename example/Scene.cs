@@ -140,7 +140,7 @@ public static class Scene
         panel.butonClose = Buton(customize, "butonClose", () => panel.buttonClickIndex(0), 0).GetComponent<Button>();
         panel.butonTheme = Buton(customize, "butonTheme", () => panel.buttonClickIndex(1), 0).GetComponent<Button>();
         panel.butonShape = Buton(customize, "butonShape", () => panel.buttonClickIndex(2), 0).GetComponent<Button>();
-        panel.buttonCollapse = Buton(customize, "buttonCollapse", () => { }, 0).GetComponent<Button>();
+        panel.buttonCollapse = Buton(customize, "buttonCollapse", null, 0).GetComponent<Button>();
         panel.goldChainGameObject = Make("goldChain", customize);
         Text(panel.goldChainGameObject, "text");
         Image(panel.goldChainGameObject, "gold");

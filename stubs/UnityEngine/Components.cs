@@ -37,11 +37,11 @@ namespace UnityEngine
     {
         public Color color = new Color(1, 1, 1);
         readonly Dictionary<string, Texture2D> textures = new Dictionary<string, Texture2D>();
-        readonly Dictionary<string, float> floats = new Dictionary<string, float>();
 
         public void SetTexture(string name, Texture2D value) { textures[name] = value; }
         public Texture2D GetTexture(string name) => textures.GetValueOrDefault(name);
-        public void SetFloat(string name, float value) { floats[name] = value; }
+        // Only the renderer would read a float, such as the skybox's rotation; there is none.
+        public void SetFloat(string name, float value) { }
     }
 
     public static class RenderSettings

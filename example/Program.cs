@@ -29,28 +29,40 @@ public static class Program
         string[] words = line.Trim().Split(' ', StringSplitOptions.RemoveEmptyEntries);
         if (words.Length == 0) return true;
         string argument = words.Length > 1 ? words[1] : null;
-        switch (words[0])
+        // A command's number or key is read before anything runs; one that can't be read gets the command list.
+        float number = 0;
+        int frames = 1;
+        KeyCode key = default;
+        bool readable = words[0] switch
+        {
+            "set" => float.TryParse(words.ElementAtOrDefault(2), out number),
+            "touch" => float.TryParse(argument, out number),
+            "run" => argument == null || int.TryParse(argument, out frames),
+            "key" => Enum.TryParse(argument, true, out key),
+            _ => true,
+        };
+        switch (readable ? words[0] : "help")
         {
             case "quit":
                 return false;
             case "click":
-                Find(argument, output)?.GetComponent<Button>().onClick.Invoke();
+                Find<Button>(argument, output)?.onClick.Invoke();
                 break;
             case "set":
-                Find(argument, output)?.GetComponent<Slider>().value = float.Parse(words[2]);
+                Find<Slider>(argument, output)?.value = number;
                 break;
             case "key":
-                Player.PressKey(Enum.Parse<KeyCode>(argument, true));
+                Player.PressKey(key);
                 break;
             case "touch":
-                Player.Touch(float.Parse(argument));
+                Player.Touch(number);
                 break;
             case "run":
-                for (int i = int.Parse(argument ?? "1"); i > 0; i--) Player.Frame();
+                for (int i = frames; i > 0; i--) Player.Frame();
                 break;
             case "show":
-                foreach (GameObject root in argument == null ? Player.roots.ToArray() : new[] { Find(argument, output) })
-                    if (root != null) Show(root.transform, 0, output);
+                foreach (Transform root in argument == null ? Player.roots.Select(o => o.transform).ToArray() : new[] { Find<Transform>(argument, output) })
+                    if (root != null) Show(root, 0, output);
                 break;
             default:
                 output.WriteLine(Help);
@@ -59,21 +71,21 @@ public static class Program
         return true;
     }
 
-    static GameObject Find(string path, TextWriter output)
+    static T Find<T>(string path, TextWriter output) where T : Component
     {
-        GameObject found = path == null ? null : GameObject.Find(path);
-        if (found == null) output.WriteLine("no active object at " + path);
+        T found = path == null ? null : GameObject.Find(path)?.GetComponent<T>();
+        if (found == null) output.WriteLine("no active " + typeof(T).Name + " at " + path);
         return found;
     }
 
-    // The stand-in's screen: each active object with its world position, a Text's text and an Image's colour.
+    // The stand-in's screen: each active object with its world position, a Text's text and an Image's colour and sprite.
     static void Show(Transform transform, int depth, TextWriter output)
     {
         if (!transform.gameObject.activeInHierarchy) return;
         Text text = transform.GetComponent<Text>();
         Image image = transform.GetComponent<Image>();
         output.WriteLine(new string(' ', depth * 2) + transform.name + " " + transform.position
-            + (text != null ? " \"" + text.text + "\"" : "") + (image != null && image.enabled ? " " + image.color : ""));
+            + (text != null ? " \"" + text.text + "\"" : "") + (image != null && image.enabled ? " " + image.color + (image.sprite != null ? " " + image.sprite.name : "") : ""));
         foreach (Transform child in transform)
             Show(child, depth + 1, output);
     }

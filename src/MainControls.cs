@@ -101,6 +101,7 @@ public class MainControls : MonoBehaviour {
         score = 0;
         gamerRowTransition.Clear();
         barrierControl.newGameSettings();
+        gamerControl.firstSetting(maxPart, partStylesIndex);
         gamerControl.startGame();
     }
 

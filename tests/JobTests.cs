@@ -170,7 +170,7 @@ public class JobTests : GameTest
 
         Do("click Canvas/PanelMain/butonSound", "click Canvas/PanelMain/butonMusic");
         Assert.False(main.mySound.audioButton.isPlaying && main.isSound);
-        Assert.Equal("sound_off", GameObject.Find("Canvas/PanelMain/butonSound").GetComponent<UnityEngine.UI.Image>().sprite.name);
+        Assert.EndsWith(" sound_off", Do("show Canvas/PanelMain/butonSound").Trim());
         Assert.False(main.mySound.audioMusic.isPlaying);
         Assert.Equal(0, PlayerPrefs.GetInt("isSound", 1));
         Assert.Equal(0, PlayerPrefs.GetInt("isMusic", 1));
@@ -281,20 +281,21 @@ public class JobTests : GameTest
     [Fact]
     public void TuningPanelSetsSpeedSpacingAndStyleAndPlays()
     {
-        Do("set Canvas/PanelDeneme/sliderSpeed 80", "set Canvas/PanelDeneme/sliderDistance 30", "set Canvas/PanelDeneme/sliderStyle 2");
+        Do("set Canvas/PanelDeneme/sliderSpeed 80", "set Canvas/PanelDeneme/sliderDistance 30");
         Assert.Equal("Hız: 80", Text("Canvas/PanelDeneme/textSpeed"));
         Assert.Equal("Mesafe : 30", Text("Canvas/PanelDeneme/textDistance"));
-        Assert.Equal(80, gamer.speed1);
-        Assert.Equal(2, main.partStylesIndex);
 
         Do("click Canvas/PanelDeneme/buttonPlayGame");
         Assert.False(Active("Canvas/PanelDeneme"));
         Assert.True(Active("Canvas/PanelGame"));
+        Assert.Equal(80, gamer.speed1);
         float z = Ahead.transform.position.z;
         Pass();
         Assert.Equal(z + 30, Ahead.transform.position.z);
 
         Start();
+        Do("set Canvas/PanelDeneme/sliderStyle 2");
+        Assert.Equal(2, main.partStylesIndex);
         Do("click Canvas/PanelDeneme/butonCustomize");
         Assert.True(Active("Canvas/PanelCustomize"));
         Assert.False(Active("Canvas/PanelDeneme"));

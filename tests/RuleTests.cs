@@ -83,7 +83,7 @@ public class RuleTests : GameTest
     }
 
     [Fact]
-    public void ContinueSpeedIsTheStartSpeedPlusHalfTheGainAndNeverBelowIt()
+    public void ContinueSpeedIsTheStartSpeedPlusHalfTheGainNeverBelowItAndOnlyForThatRun()
     {
         Do("click Canvas/PanelMain/butonPlay");
         Pass(false);
@@ -96,6 +96,11 @@ public class RuleTests : GameTest
         Do("key Z", "run 1");
         Assert.Equal(10 + (speed - 10) / 2, gamer.speed1, 3);
         Assert.Equal(gamer.speed1 / 10, gamer.speed2, 3);
+
+        Pass(false);
+        RunUntil(() => Active("Canvas/PanelMain"));
+        Do("click Canvas/PanelMain/butonPlay");
+        Assert.Equal(10, gamer.speed1);
     }
 
     [Fact]
@@ -113,5 +118,17 @@ public class RuleTests : GameTest
         Assert.False(main.panelCustomize.gameJson.sTColors[1].isOpen);
         Assert.Equal(0, main.partStylesIndex);
         Assert.Equal(0, main.tempSelectedIndex);
+    }
+
+    [Fact]
+    public void CommandsThatCantBeUsedAreAnsweredAndTheNextOneRuns()
+    {
+        string answer = Do("click Canvas/PanelMain/goldChain", "set Canvas/PanelMain/butonPlay 3", "set Canvas/PanelDeneme/sliderSpeed",
+                           "run x", "touch", "key Foo", "click Canvas/PanelMain/butonPlay");
+
+        Assert.Contains("no active Button at Canvas/PanelMain/goldChain", answer);
+        Assert.Contains("no active Slider at Canvas/PanelMain/butonPlay", answer);
+        Assert.Equal(5, answer.Split(Program.Help).Length);
+        Assert.True(gamer.isRun);
     }
 }

@@ -500,15 +500,14 @@ public class BarrierControl : MonoBehaviour {
     }
 
     /// <summary>
-    /// Slides the barrier 'next' units along z over a fixed 3.7 s. The start point is read from
-    /// localPosition while the result is written to world position.
+    /// Slides the barrier 'next' units along z over a fixed 3.7 s.
     /// </summary>
     private IEnumerator Enumerator_BarrierGamerOver2(Barrier barrier, float next)
     {
         
         Transform trans = barrier.gameObject.GetComponent<Transform>();
 
-        Vector3 p1 = trans.localPosition;
+        Vector3 p1 = trans.position;
         Vector3 p2 = new Vector3(p1.x, p1.y, p1.z + next);
 
         float runningTime = 0;

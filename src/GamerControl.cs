@@ -145,7 +145,7 @@ public class GamerControl : MonoBehaviour {
         }
     }
 
-    void FixedUpdate()
+    void Update()
     {
         if (isRun)
         {

@@ -583,7 +583,7 @@ public class PanelCustomize : MonoBehaviour
         float totalTime = 0.0f;
         bool isControl = false;
 
-        while (runningTime < totalRunningTime)
+        while (runningTime < timeSelect[2])
         {
             runningTime += Time.deltaTime;
 
@@ -606,12 +606,13 @@ public class PanelCustomize : MonoBehaviour
                     isControl = true;
                 }
 
-                obje.GetComponent<RectTransform>().localScale = Vector2.Lerp(p2, p1, (runningTime - 0.4f) / (0.2f));
+                obje.GetComponent<RectTransform>().localScale = Vector2.Lerp(p2, p1, (runningTime - timeSelect[1]) / (0.2f));
 
             }
             yield return 0;
 
         }
+        obje.GetComponent<RectTransform>().localScale = p1;
     }
     IEnumerator enumarator_GoldChain_gamerType_increase(GameObject gold, GameObject text_gold)
     {

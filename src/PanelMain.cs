@@ -432,9 +432,9 @@ public class PanelMain : MonoBehaviour
         float[] timeSelect = new float[3] { 0.2f , 0.3f , 0.5f};
         float totalTime = 0;
 
-        // Counting starts from goldTotal as read here; the final line shows goldTotal again, so
-        // that total must already include the new gold.
-        int goldInt = mainControls.goldTotal;
+        // goldTotal already includes the new gold, so counting starts from the total before it and
+        // ends on goldTotal.
+        int goldInt = mainControls.goldTotal - inscrease;
         mainControls.mySound.goldInscrease();
         while (runningTime < totalRunningTime)
         {

@@ -33,7 +33,7 @@ public class BarrierControl : MonoBehaviour {
     // Use this for initialization
     void Start()
     {
-        mainControls = base.gameObject.GetComponent<MainControls>();
+        mainControls = gameObject.GetComponent<MainControls>();
 
     }
 
@@ -152,9 +152,9 @@ public class BarrierControl : MonoBehaviour {
     /// </summary>
     private void createBarriers()
     {
-        mainControls = base.gameObject.GetComponent<MainControls>();
+        mainControls = gameObject.GetComponent<MainControls>();
 
-        GameObject barrier = Instantiate(barrierTemp, new Vector3(0, 0, 0), Quaternion.identity) as GameObject;
+        GameObject barrier = Instantiate(barrierTemp, new Vector3(0, 0, 0), Quaternion.identity);
 
         int loopCount = 0;
         if (mainControls.gameType == EnumGameType.game_double)
@@ -175,8 +175,8 @@ public class BarrierControl : MonoBehaviour {
 
         for (int i = 0; i < loopCount; i++)
         {
-            GameObject a_tempPart = Instantiate(mainControls.gamersBarriersType[mainControls.partStylesIndex].transform.Find("a_").gameObject, new Vector3(0, 0, 0), Quaternion.identity) as GameObject;
-            GameObject b_tempPart = Instantiate(mainControls.gamersBarriersType[mainControls.partStylesIndex].transform.Find("b_").gameObject, new Vector3(0, 0, 0), Quaternion.identity) as GameObject;
+            GameObject a_tempPart = Instantiate(mainControls.gamersBarriersType[mainControls.partStylesIndex].transform.Find("a_").gameObject, new Vector3(0, 0, 0), Quaternion.identity);
+            GameObject b_tempPart = Instantiate(mainControls.gamersBarriersType[mainControls.partStylesIndex].transform.Find("b_").gameObject, new Vector3(0, 0, 0), Quaternion.identity);
             // The a_0, b_1, ... suffixes are what Barrier.prepeareDesign looks up with Find, so
             // these names must stay in step with it.
             a_tempPart.name = "a_" + i;
@@ -396,7 +396,7 @@ public class BarrierControl : MonoBehaviour {
         // the width is 50. Lanes are spaced 1.6 apart, starting at -1.6.
         float ex = UnityEngine.Random.Range((nextBarrierWidth/5)*2, (nextBarrierWidth / 5) * 3);
         float yy = UnityEngine.Random.Range(0, mainControls.maxPart);
-        xx += 1.6f * (float)yy;
+        xx += 1.6f * yy;
         currentPos = new Vector3(xx, currentPos.y, nextBarrierWidthTotal + ex);
         gemObject.transform.localPosition = currentPos;
         gemObject.gameObject.SetActive(true);

@@ -41,7 +41,7 @@ public class GamerControl : MonoBehaviour {
 
     public void firstSetting(int PartCount, int PartStyleIndex)
     {
-        mainControls = base.gameObject.GetComponent<MainControls>();
+        mainControls = gameObject.GetComponent<MainControls>();
 
         speed1 = gamerStartSpeed;
 
@@ -57,8 +57,8 @@ public class GamerControl : MonoBehaviour {
 
 
 
-        GameObject tempPart_a = Instantiate(mainControls.gamersBarriersType[mainControls.partStylesIndex].transform.Find("a").gameObject, new Vector3(0, 0, 0), Quaternion.identity) as GameObject;
-        GameObject tempPart_b = Instantiate(mainControls.gamersBarriersType[mainControls.partStylesIndex].transform.Find("b").gameObject, new Vector3(0, 0, 0), Quaternion.identity) as GameObject;
+        GameObject tempPart_a = Instantiate(mainControls.gamersBarriersType[mainControls.partStylesIndex].transform.Find("a").gameObject, new Vector3(0, 0, 0), Quaternion.identity);
+        GameObject tempPart_b = Instantiate(mainControls.gamersBarriersType[mainControls.partStylesIndex].transform.Find("b").gameObject, new Vector3(0, 0, 0), Quaternion.identity);
 
         tempPart_a.transform.parent = gamerPart;
         tempPart_a.name = "a";

@@ -211,7 +211,7 @@ public class PanelMain : MonoBehaviour
         float alphaDouble = 0.4f ;
         float alphaTrible = 0.4f ;
         // The selected mode shows fully opaque and the other is dimmed to 0.4 alpha.
-        if((int)mainControls.gameType == (int)EnumGameType.game_double) {
+        if(mainControls.gameType == EnumGameType.game_double) {
             alphaDouble = 1; 
         }
         else {

@@ -26,8 +26,6 @@ public class Barrier : MonoBehaviour {
         gameObject.SetActive(true);
         hitisOk = false;
 
-        Transform _a = gameObject.transform.Find("0/a_");
-        Transform _b = gameObject.transform.Find("0/b_");
         int _a_i = 0;
         int _b_i = 0;
         start_x = 0;

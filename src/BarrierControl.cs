@@ -127,8 +127,7 @@ public class BarrierControl : MonoBehaviour {
 
     public void continueGame()
     {
-        // firstBarrier is read but never used. Only the most recently dealt barrier is reset.
-        Barrier firstBarrier = barriersList[barriersList.Count - 1].GetComponent<Barrier>();
+        // Only the most recently dealt barrier is reset.
         Barrier barrier = lastBarrier;
         for (int i = 0; i < barrier.partChange.Length; i++)
         {

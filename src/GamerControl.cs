@@ -247,7 +247,6 @@ public class GamerControl : MonoBehaviour {
     {
         isTumbling = true;
         float runningTime = 0;
-        float speedd = speed2;
 
         Transform trans = obje.GetComponent<Transform>();
 
@@ -255,7 +254,7 @@ public class GamerControl : MonoBehaviour {
         Vector3 position2 = new Vector3(trans.position.x + kayma, trans.position.y, trans.position.z);
         // The move takes 1.6 / speed seconds at the current speed, so lane changes get faster as
         // the run speeds up.
-        float totalRunningTime = Vector3.Distance(position1, position2) / speedd;
+        float totalRunningTime = Vector3.Distance(position1, position2) / speed2;
 
         while (runningTime < totalRunningTime)
         {

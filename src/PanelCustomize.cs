@@ -132,10 +132,9 @@ public class PanelCustomize : MonoBehaviour
             }
         }
         //boylar
-        float x_space = (Screen.width / 3);
-        // This replaces the screen-based value above. Each tile is 40% of the content width. For a
-        // width of 500: x_space = 200, and spacing = (500 - 400) / 3 ≈ 33.3.
-        x_space = (colorContent.GetComponent<RectTransform>().sizeDelta.x * 40 / 100);
+        // Each tile is 40% of the content width. For a width of 500: x_space = 200, and
+        // spacing = (500 - 400) / 3 ≈ 33.3.
+        float x_space = (colorContent.GetComponent<RectTransform>().sizeDelta.x * 40 / 100);
         float spacing = (colorContent.GetComponent<RectTransform>().sizeDelta.x - x_space * 2) / 3;
 
         // There are six fixed entries. gameJson.sTColors, colors and texture_skybox must each hold
@@ -172,8 +171,7 @@ public class PanelCustomize : MonoBehaviour
                 int index = i;
                 // The open state is captured when the panel is built. After a purchase the panel
                 // is rebuilt, so the listener gets the new state.
-                bool bol = stc.isOpen;
-                objColor.transform.Find("Open").gameObject.GetComponent<Button>().onClick.AddListener(() => buttonColorClick(index, bol, objColor));
+                objColor.transform.Find("Open").gameObject.GetComponent<Button>().onClick.AddListener(() => buttonColorClick(index, isOpen, objColor));
 
                 GameObject objeBackSelect = objColor.transform.Find("Open/backSelect").transform.gameObject;
 
@@ -210,12 +208,10 @@ public class PanelCustomize : MonoBehaviour
                 obj3.GetComponent<Text>().text = stc.prize.ToString();
 
                 int index = i;
-                bool bol = stc.isOpen;
-                objColor.transform.Find("Close").gameObject.GetComponent<Button>().onClick.AddListener(() => buttonColorClick(index, bol, objColor));
+                objColor.transform.Find("Close").gameObject.GetComponent<Button>().onClick.AddListener(() => buttonColorClick(index, isOpen, objColor));
             }
 
             //konumlandırmalar
-            float scale = colorContent.GetComponent<RectTransform>().transform.localScale.x;
             objColor.GetComponent<RectTransform>().sizeDelta = new Vector2(x_space, x_space);
 
 
@@ -375,8 +371,7 @@ public class PanelCustomize : MonoBehaviour
                     gmc_textTrans.gameObject.SetActive(false);
                 }
 
-                Sprite sp1 = gamers_img_double[i];
-                gmc_gamer_img.sprite = sp1;
+                gmc_gamer_img.sprite = gamers_img_double[i];
 
             }
             else
@@ -418,13 +413,11 @@ public class PanelCustomize : MonoBehaviour
 
 
             int index = i;
-            bool bol = gg.isOpen;
-            objColor.transform.Find("ButtonSelect").gameObject.GetComponent<Button>().onClick.AddListener(() => buttonClickGamersIndex(index, bol, objColor));
+            objColor.transform.Find("ButtonSelect").gameObject.GetComponent<Button>().onClick.AddListener(() => buttonClickGamersIndex(index, isOpen, objColor));
 
             if (isGetGold)
             {
-                int goldindex = i;
-                objColor.transform.Find("receive").GetComponent<Button>().onClick.AddListener(() => buttonClickGamer_GoldRecieve(objColor, goldindex));
+                objColor.transform.Find("receive").GetComponent<Button>().onClick.AddListener(() => buttonClickGamer_GoldRecieve(objColor, index));
             }
         }
         tempgamerCustomize.SetActive(false);
@@ -580,7 +573,6 @@ public class PanelCustomize : MonoBehaviour
         float runningTime = 0.0f;
         float totalRunningTime = 0.4f;
         float[] timeSelect = { 0.3f, 0.3f, 0.5f };
-        float totalTime = 0.0f;
         bool isControl = false;
 
         while (runningTime < timeSelect[2])
@@ -589,7 +581,6 @@ public class PanelCustomize : MonoBehaviour
 
             if (runningTime < timeSelect[0])
             {
-                totalTime = timeSelect[0];
                 obje.GetComponent<RectTransform>().localScale = Vector2.Lerp(p1, p2, (runningTime) / totalRunningTime);
             }
             else if (runningTime == timeSelect[1])
@@ -657,7 +648,7 @@ public class PanelCustomize : MonoBehaviour
     }
     void goldChain_inscrease(int inscrease)
     {
-        GameObject obj = goldChainGameObject.transform.Find("gold").gameObject; ;
+        GameObject obj = goldChainGameObject.transform.Find("gold").gameObject;
         GameObject obj2 = goldChainGameObject.transform.Find("text").gameObject;
 
         StartCoroutine(enumerator_GoldChain_inscrease(inscrease, obj, obj2));
@@ -681,7 +672,6 @@ public class PanelCustomize : MonoBehaviour
         float totalRunningTime = 0.5f;
 
         float[] timeSelect = { 0.2f, 0.3f, 0.5f };
-        float totalTime = 0.0f;
         // The count-up starts from the total at the moment the animation begins.
         int goldInt = mainControls.goldTotal;
 
@@ -691,7 +681,6 @@ public class PanelCustomize : MonoBehaviour
 
             if (runningTime < timeSelect[0])
             {
-                totalTime = timeSelect[0];
                 obje.GetComponent<RectTransform>().sizeDelta = Vector2.Lerp(p1, p2, (runningTime) / totalRunningTime);
                 obje2.GetComponent<RectTransform>().sizeDelta = Vector2.Lerp(p3, p4, (runningTime) / totalRunningTime);
             }

@@ -188,7 +188,7 @@ public class PanelMain : MonoBehaviour
         else
         {
             textBest1.gameObject.SetActive(true);
-            textBest2.gameObject.SetActive(true); ;
+            textBest2.gameObject.SetActive(true);
             textBest1.text =  "Best : " + bestScore.ToString();
             textBest2.text = string.Empty;
         }
@@ -401,10 +401,9 @@ public class PanelMain : MonoBehaviour
     private void goldChain_inscrease(int inscrease)
     {
 
-        GameObject objeButton = goldChain;
         GameObject textGameobject = goldChain.transform.Find("text").gameObject;
 
-        StartCoroutine(enumerator_GoldChain_inscrease(inscrease , objeButton , textGameobject));
+        StartCoroutine(enumerator_GoldChain_inscrease(inscrease , goldChain , textGameobject));
     }
 
     /// <summary>
@@ -414,23 +413,15 @@ public class PanelMain : MonoBehaviour
     {
         // Waits half a second so the count starts after the panel has appeared.
         yield return new WaitForSeconds(0.5f);
-        Vector2 vecInt1 = obje.GetComponent<RectTransform>().sizeDelta;
+        // The animation uses localScale only, doubling it and back.
+        Vector2 vecInt1 = obje.transform.localScale;
         Vector2 vecInt2 = vecInt1 + vecInt1;
-
-        Vector2 vecInt3 = obje2.GetComponent<RectTransform>().sizeDelta;
-        Vector2 vecInt4 = vecInt3 + vecInt3;
-
-        // Scale replaces the sizeDelta values read above; the animation uses localScale only,
-        // doubling it and back.
-        vecInt1 = obje.transform.localScale;
-        vecInt2 = vecInt1 + vecInt1;
 
 
         Text text = obje2.GetComponent<Text>();
         float runningTime = 0;
         float totalRunningTime = 0.5f;
         float[] timeSelect = new float[3] { 0.2f , 0.3f , 0.5f};
-        float totalTime = 0;
 
         // goldTotal already includes the new gold, so counting starts from the total before it and
         // ends on goldTotal.
@@ -443,7 +434,6 @@ public class PanelMain : MonoBehaviour
             // The icon grows up to 0.2 s, holds to 0.3 s, then shrinks until 0.5 s. Lerp uses the
             // full 0.5 s, so it peaks near 1.4 times rather than twice.
             if(runningTime < timeSelect[0]){
-                totalTime = timeSelect[0];
                 obje.transform.localScale = Vector2.Lerp(vecInt1, vecInt2, runningTime / totalRunningTime);
             }
           
@@ -475,9 +465,6 @@ public class PanelMain : MonoBehaviour
     {
         float runningTime = 0;
         float totalRunningTime = 5.5f;
-        Color myColor1 = text1.color  ;
-        Color myColor2 = text1.color;
-        myColor2.a = 0;
         int count = 0;
         int count2 = 0;
 

@@ -112,10 +112,10 @@ public class BarrierControl : MonoBehaviour {
             barriersList[i].SetActive(false);
         }
         lastBarrier.prepeareDesign();
-        newGameSetting2();
+        newGameSettingPositions();
     }
 
-    private void newGameSetting2()
+    private void newGameSettingPositions()
     {
         StopAllCoroutines();
         Vector3 pos = mainControls.gamerControl.gamer.transform.localPosition;
@@ -210,8 +210,8 @@ public class BarrierControl : MonoBehaviour {
         
         barrier.name = "barrier_" + barrierCount;
 
-        Barrier fx = barrier.GetComponent<Barrier>();
-        fx.mainControls = mainControls;
+        Barrier nextBarrier = barrier.GetComponent<Barrier>();
+        nextBarrier.mainControls = mainControls;
         
         bool noWork = true;
 
@@ -221,62 +221,62 @@ public class BarrierControl : MonoBehaviour {
         {
             noWork = false;
             
-            if (fx.gameType == EnumGameType.game_double)
+            if (nextBarrier.gameType == EnumGameType.game_double)
             {
-                fx.partTypes = new EnumPartType[2];
-                fx.partChange = new bool[2];
+                nextBarrier.partTypes = new EnumPartType[2];
+                nextBarrier.partChange = new bool[2];
 
-                int one = UnityEngine.Random.Range(0, 100);
-                if (one < 51)
+                int roll = UnityEngine.Random.Range(0, 100);
+                if (roll < 51)
                 {
-                    fx.partTypes[0] = EnumPartType.a;
-                    fx.partTypes[1] = EnumPartType.b;
+                    nextBarrier.partTypes[0] = EnumPartType.a;
+                    nextBarrier.partTypes[1] = EnumPartType.b;
                 }
                 else
                 {
-                    fx.partTypes[0] = EnumPartType.b;
-                    fx.partTypes[1] = EnumPartType.a;
+                    nextBarrier.partTypes[0] = EnumPartType.b;
+                    nextBarrier.partTypes[1] = EnumPartType.a;
                 }
             }
-            if (fx.gameType == EnumGameType.game_trible)
+            if (nextBarrier.gameType == EnumGameType.game_trible)
             {
-                fx.partTypes = new EnumPartType[3];
-                fx.partChange = new bool[3];
+                nextBarrier.partTypes = new EnumPartType[3];
+                nextBarrier.partChange = new bool[3];
 
-                int one = UnityEngine.Random.Range(0, 100);
-                if (one < 51)
+                int roll = UnityEngine.Random.Range(0, 100);
+                if (roll < 51)
                 {
-                    fx.partTypes[0] = EnumPartType.a;
-                    fx.partTypes[1] = EnumPartType.b;
+                    nextBarrier.partTypes[0] = EnumPartType.a;
+                    nextBarrier.partTypes[1] = EnumPartType.b;
                 }
                 else
                 {
-                    fx.partTypes[0] = EnumPartType.b;
-                    fx.partTypes[1] = EnumPartType.a;
+                    nextBarrier.partTypes[0] = EnumPartType.b;
+                    nextBarrier.partTypes[1] = EnumPartType.a;
                 }
 
-                one = UnityEngine.Random.Range(0, 100);
-                if (one < 51)
+                roll = UnityEngine.Random.Range(0, 100);
+                if (roll < 51)
                 {
-                    fx.partTypes[2] = EnumPartType.a;
+                    nextBarrier.partTypes[2] = EnumPartType.a;
                 }
                 else
                 {
-                    fx.partTypes[2] = EnumPartType.b;
+                    nextBarrier.partTypes[2] = EnumPartType.b;
                 }
             }
 
             if (mainControls.gamerRowTransition.Count > 0)
             {
                 int last = mainControls.gamerRowTransition[mainControls.gamerRowTransition.Count - 1];
-                int sayi = 0;
+                int sameLaneCount = 0;
                 // Counts how many of the most recent entries in gamerRowTransition equal the last
                 // one. Setting i to 0 ends the loop at the first entry that differs.
                 for (int i = mainControls.gamerRowTransition.Count; i > 0; i--)
                 {
                     if (mainControls.gamerRowTransition[i-1] == last)
                     {
-                        sayi++;
+                        sameLaneCount++;
                     } else
                     {
                         i = 0;
@@ -286,26 +286,26 @@ public class BarrierControl : MonoBehaviour {
                 // A layout is accepted when the roll is at most the limit. With a run of 3 the
                 // chance is about 21/100; with a run above 5 it is about 3/100. A run of 1 always
                 // passes.
-                int gem = UnityEngine.Random.Range(0, 100);
-                int karsilastirmaInt = 100;
-                if (sayi == 2)
+                int roll = UnityEngine.Random.Range(0, 100);
+                int acceptLimit = 100;
+                if (sameLaneCount == 2)
                 {
-                    karsilastirmaInt = 50;
+                    acceptLimit = 50;
                 }
-                if (sayi == 3)
+                if (sameLaneCount == 3)
                 {
-                    karsilastirmaInt = 20;
+                    acceptLimit = 20;
                 }
-                if (sayi > 3)
+                if (sameLaneCount > 3)
                 {
-                    karsilastirmaInt = 5;
+                    acceptLimit = 5;
                 }
-                if (sayi > 5)
+                if (sameLaneCount > 5)
                 {
-                    karsilastirmaInt = 2;
+                    acceptLimit = 2;
                 }
 
-                if (gem > karsilastirmaInt)
+                if (roll > acceptLimit)
                 {
                     noWork = true;
                 }
@@ -321,7 +321,7 @@ public class BarrierControl : MonoBehaviour {
         {
             limitChangePercent = 70;
         }
-        for (int i = 0; i < fx.partChange.Length; i++)
+        for (int i = 0; i < nextBarrier.partChange.Length; i++)
         {
             // A part becomes changing when the roll exceeds 70. Each hit lowers the range by 15,
             // so a second changing part is less likely, and once the range reaches 70 no further
@@ -333,13 +333,13 @@ public class BarrierControl : MonoBehaviour {
                 val = true;
                 limitChangePercent -= 15;
             }
-            fx.partChange[i] = val;
+            nextBarrier.partChange[i] = val;
         }
         if (barrierCount == 1)
         {
-            for (int i = 0; i < fx.partChange.Length; i++)
+            for (int i = 0; i < nextBarrier.partChange.Length; i++)
             {
-                fx.partChange[i] = false;
+                nextBarrier.partChange[i] = false;
             }
         }
 
@@ -347,28 +347,28 @@ public class BarrierControl : MonoBehaviour {
         // A bonus row sets every opening to the player's current shape, with 'normal' treated as
         // a, and marks exactly one random slot as changing. This replaces the random layout chosen
         // above.
-        fx.extraFeature = false;
+        nextBarrier.extraFeature = false;
         bool nextPartFeature = extraFeatureBarrier.isNextFeature();
         if (nextPartFeature)
         {
-            fx.extraFeature = true;
+            nextBarrier.extraFeature = true;
             EnumPartType pt = mainControls.gamerControl.partType;
             if (pt == EnumPartType.normal)
             {
                 pt = EnumPartType.a;
             }
-            for (int i = 0; i < fx.partTypes.Length; i++)
+            for (int i = 0; i < nextBarrier.partTypes.Length; i++)
             {
-                fx.partTypes[i] = pt;
+                nextBarrier.partTypes[i] = pt;
             }
 
-            int num = UnityEngine.Random.Range(0, fx.partChange.Length);
-            for (int i = 0; i < fx.partChange.Length; i++)
+            int changeIndex = UnityEngine.Random.Range(0, nextBarrier.partChange.Length);
+            for (int i = 0; i < nextBarrier.partChange.Length; i++)
             {
-                fx.partChange[i] = false;
-                if (i == num)
+                nextBarrier.partChange[i] = false;
+                if (i == changeIndex)
                 {
-                    fx.partChange[i] = true;
+                    nextBarrier.partChange[i] = true;
                 }
             }
         }
@@ -376,16 +376,16 @@ public class BarrierControl : MonoBehaviour {
 
         barrier.SetActive(true);
         // Activates the barrier before laying it out; prepeareDesign reactivates it anyway.
-        fx.prepeareDesign();
+        nextBarrier.prepeareDesign();
 
 
-        lastBarrier = fx;
+        lastBarrier = nextBarrier;
         gemsPrepeare();
     }
 
     private void gemsPrepeare()
     {
-        float xx = -1 * 1.6f;
+        float x = -1 * 1.6f;
         // Alternates between two gem objects by barrier parity, so the gem near the previous
         // barrier is not moved while it may still be in view.
         GameObject gemObject = gemsObject[barrierCount % 2];
@@ -393,10 +393,10 @@ public class BarrierControl : MonoBehaviour {
         Vector3 currentPos = gemObject.transform.localPosition;
         // Places the gem between 2/5 and 3/5 of the gap, e.g. 20 to 30 units past the barrier when
         // the width is 50. Lanes are spaced 1.6 apart, starting at -1.6.
-        float ex = UnityEngine.Random.Range((nextBarrierWidth/5)*2, (nextBarrierWidth / 5) * 3);
-        float yy = UnityEngine.Random.Range(0, mainControls.maxPart);
-        xx += 1.6f * yy;
-        currentPos = new Vector3(xx, currentPos.y, nextBarrierWidthTotal + ex);
+        float distance = UnityEngine.Random.Range((nextBarrierWidth/5)*2, (nextBarrierWidth / 5) * 3);
+        float lane = UnityEngine.Random.Range(0, mainControls.maxPart);
+        x += 1.6f * lane;
+        currentPos = new Vector3(x, currentPos.y, nextBarrierWidthTotal + distance);
         gemObject.transform.localPosition = currentPos;
         gemObject.gameObject.SetActive(true);
 
@@ -405,13 +405,13 @@ public class BarrierControl : MonoBehaviour {
     public void barrierGameOverFinish()
     {
         Transform trans = mainControls.gamerControl.gamer.GetComponent<Transform>();
-        float vect1z = trans.localPosition.z;
+        float gamerZ = trans.localPosition.z;
         // Turns the player's distance to the last barrier into how far that barrier should slide,
         // which is the width minus the remaining gap.
-        float next = lastBarrier.transform.localPosition.z - vect1z;
+        float next = lastBarrier.transform.localPosition.z - gamerZ;
         next = nextBarrierWidth - next;
         barrierCount = 0;
-        StartCoroutine(Enumerator_BarrierGamerOver2(lastBarrier, next));
+        StartCoroutine(Enumerator_BarrierGamerOverFinish(lastBarrier, next));
     }
 
     public void barrierGameOver(Barrier barrier)
@@ -420,10 +420,10 @@ public class BarrierControl : MonoBehaviour {
         // game-over animation.
         for (var i = 0; i < barriersList.Count; i++)
         {
-            GameObject barrbl = barriersList[i];
-            if (barrbl != barrier.gameObject)
+            GameObject pooledBarrier = barriersList[i];
+            if (pooledBarrier != barrier.gameObject)
             {
-                barrbl.gameObject.SetActive(false);
+                pooledBarrier.gameObject.SetActive(false);
             }
         }
 
@@ -433,44 +433,44 @@ public class BarrierControl : MonoBehaviour {
             barrier.partChange[i] = false;
         }
         barrier.prepeareDesign();
-        MeshRenderer obj1 = new MeshRenderer();
-        MeshRenderer obj2 = new MeshRenderer();
+        MeshRenderer flash1 = new MeshRenderer();
+        MeshRenderer flash2 = new MeshRenderer();
         // Lane spacing is 1.6, so the second flash mesh is placed over the lane the player was in.
         float place = mainControls.gamerControl.currentGamerPlace * 1.6f;
         if (mainControls.gameType == EnumGameType.game_double)
         {
-            obj1 = barrier.gameObject.transform.Find("GameDouble/gimp").gameObject.GetComponent<MeshRenderer>();
-            obj2 = barrier.gameObject.transform.Find("GameDouble/gimp2").gameObject.GetComponent<MeshRenderer>();
-            obj2.transform.localPosition = new Vector3(place - 0.5f, obj2.transform.localPosition.y, obj2.transform.localPosition.z);
+            flash1 = barrier.gameObject.transform.Find("GameDouble/gimp").gameObject.GetComponent<MeshRenderer>();
+            flash2 = barrier.gameObject.transform.Find("GameDouble/gimp2").gameObject.GetComponent<MeshRenderer>();
+            flash2.transform.localPosition = new Vector3(place - 0.5f, flash2.transform.localPosition.y, flash2.transform.localPosition.z);
         } else if (mainControls.gameType == EnumGameType.game_trible)
         {
-            obj1 = barrier.gameObject.transform.Find("GameTrible/gimp").gameObject.GetComponent<MeshRenderer>();
-            obj2 = barrier.gameObject.transform.Find("GameTrible/gimp2").gameObject.GetComponent<MeshRenderer>();
-            obj2.transform.localPosition = new Vector3(place-1.6f, obj2.transform.localPosition.y, obj2.transform.localPosition.z);
+            flash1 = barrier.gameObject.transform.Find("GameTrible/gimp").gameObject.GetComponent<MeshRenderer>();
+            flash2 = barrier.gameObject.transform.Find("GameTrible/gimp2").gameObject.GetComponent<MeshRenderer>();
+            flash2.transform.localPosition = new Vector3(place-1.6f, flash2.transform.localPosition.y, flash2.transform.localPosition.z);
         }
 
-        StartCoroutine(Enumerator_BarrierGamerOver(barrier, obj1, obj2, 20));
+        StartCoroutine(Enumerator_BarrierGamerOver(barrier, flash1, flash2, 20));
     }
 
     /// <summary>
-    /// Flashes obj1 and obj2 in turn every 7 frames while rotating the barrier. It starts sliding
+    /// Flashes flash1 and flash2 in turn every 7 frames while rotating the barrier. It starts sliding
     /// 'next' units along z only after 20 frames, and calls barrierGameOverEnd when finished.
     /// </summary>
-    private IEnumerator Enumerator_BarrierGamerOver(Barrier barrier, MeshRenderer obj1, MeshRenderer obj2, float next)
+    private IEnumerator Enumerator_BarrierGamerOver(Barrier barrier, MeshRenderer flash1, MeshRenderer flash2, float next)
     {
 
         float runningTime = 0;
         int count = 0;
         bool isloop = true;
 
-        float speedd = 20f;
+        float slideSpeed = 20f;
         Transform trans = barrier.gameObject.GetComponent<Transform>();
 
         Vector3 position1 = trans.position;
         Vector3 position2 = new Vector3(trans.position.x, trans.position.y, trans.position.z + next);// moving end position
         // Sliding 20 units at speed 20 takes 1 second, not counting the 20 frames before the slide
         // starts.
-        float totalRunningTime = Vector3.Distance(position1, position2) / speedd;
+        float totalRunningTime = Vector3.Distance(position1, position2) / slideSpeed;
 
         while (runningTime < totalRunningTime)
         {
@@ -483,17 +483,17 @@ public class BarrierControl : MonoBehaviour {
             }
             if (count % 7 == 0)
             {
-                bool isActiv = obj1.enabled;
-                obj1.enabled = !isActiv;
-                obj2.enabled = isActiv;
+                bool isActiv = flash1.enabled;
+                flash1.enabled = !isActiv;
+                flash2.enabled = isActiv;
             }
             trans.Rotate(new Vector3(0, Time.deltaTime * totalRunningTime, 0));
 
             yield return 0;
         }
 
-        obj1.enabled = false;
-        obj2.enabled = false;
+        flash1.enabled = false;
+        flash2.enabled = false;
         mainControls.barrierGameOverEnd();
         
     }
@@ -501,7 +501,7 @@ public class BarrierControl : MonoBehaviour {
     /// <summary>
     /// Slides the barrier 'next' units along z over a fixed 3.7 s.
     /// </summary>
-    private IEnumerator Enumerator_BarrierGamerOver2(Barrier barrier, float next)
+    private IEnumerator Enumerator_BarrierGamerOverFinish(Barrier barrier, float next)
     {
         
         Transform trans = barrier.gameObject.GetComponent<Transform>();

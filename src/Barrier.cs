@@ -26,8 +26,8 @@ public class Barrier : MonoBehaviour {
         gameObject.SetActive(true);
         hitisOk = false;
 
-        int _a_i = 0;
-        int _b_i = 0;
+        int a_index = 0;
+        int b_index = 0;
         start_x = 0;
         if (gameType == EnumGameType.game_double)
         {
@@ -56,17 +56,17 @@ public class Barrier : MonoBehaviour {
             EnumPartType pt = partTypes[i];
             if (pt == EnumPartType.a)
             {
-                Transform _atr = gameObject.transform.Find("0/a_" + _a_i);
-                _atr.localPosition = new Vector3(start_x + (1.6f * i), 0, 0);
-                _atr.gameObject.SetActive(true);
-                _a_i++;
+                Transform part = gameObject.transform.Find("0/a_" + a_index);
+                part.localPosition = new Vector3(start_x + (1.6f * i), 0, 0);
+                part.gameObject.SetActive(true);
+                a_index++;
             }
             if (pt == EnumPartType.b)
             {
-                Transform _atr = gameObject.transform.Find("0/b_" + _b_i);
-                _atr.localPosition = new Vector3(start_x + (1.6f * i), 0, 0);
-                _atr.gameObject.SetActive(true);
-                _b_i++;
+                Transform part = gameObject.transform.Find("0/b_" + b_index);
+                part.localPosition = new Vector3(start_x + (1.6f * i), 0, 0);
+                part.gameObject.SetActive(true);
+                b_index++;
             }
         }
 
@@ -89,16 +89,16 @@ public class Barrier : MonoBehaviour {
             bool isChange = partChange[i];
             if (isChange == false)
             {
-                Transform _atr = gameObject.transform.Find("overlay/1_" + overlayNormalPlace);
-                _atr.localPosition = new Vector3(overlay_start_x + (1.6f * i), _atr.localPosition.y, _atr.localPosition.z);
-                _atr.gameObject.SetActive(true);
+                Transform part = gameObject.transform.Find("overlay/1_" + overlayNormalPlace);
+                part.localPosition = new Vector3(overlay_start_x + (1.6f * i), part.localPosition.y, part.localPosition.z);
+                part.gameObject.SetActive(true);
                 overlayNormalPlace++;
             }
             else
             {
-                Transform _atr = gameObject.transform.Find("overlay/2_" + overlayCngPlace);
-                _atr.localPosition = new Vector3(overlay_start_x + (1.6f * i), _atr.localPosition.y, _atr.localPosition.z);
-                _atr.gameObject.SetActive(true);
+                Transform part = gameObject.transform.Find("overlay/2_" + overlayCngPlace);
+                part.localPosition = new Vector3(overlay_start_x + (1.6f * i), part.localPosition.y, part.localPosition.z);
+                part.gameObject.SetActive(true);
                 overlayCngPlace++;
             }
         }

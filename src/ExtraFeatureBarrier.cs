@@ -26,28 +26,28 @@ public class ExtraFeatureBarrier {
     {
         count++;
 
-        bool gonder = false;
+        bool isFeature = false;
         if (count >= extraBegin)
         {
             per += perAdd;
-            int gg = Random.Range(0, 101);
-            if (gg < per)
+            int roll = Random.Range(0, 101);
+            if (roll < per)
             {
-                gonder = true;
+                isFeature = true;
             }
         }
 
         if (count == extraEnd)
         {
-            gonder = true;
+            isFeature = true;
         }
 
-        if (gonder)
+        if (isFeature)
         {
             this.settings();
         }
 
-        return gonder;
+        return isFeature;
 
     }
 }

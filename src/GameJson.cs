@@ -66,7 +66,7 @@ public class GameJson  {
 
 	public void firstSettingsGamers(){
 		stGamers = new STGamers[10];
-		for (int i = 0; i < 10; i++)
+		for (int i = 0; i < stGamers.Length; i++)
 		{
 			stGamers[i].index = i;
 			stGamers[i].bestScore = new int[2] ; stGamers[i].bestScore[0] = 0 ; stGamers[i].bestScore[1] = 0;
@@ -91,46 +91,46 @@ public class GameJson  {
 	public void isNextGoldReceive(int index){
 		// STGamers is a struct, so this is a copy; it must be written back to the array at the end
 		// or the change is lost.
-		STGamers arrInt = stGamers[index];
-		for (int j = 0; j < arrInt.starsGet.Length; j++)
+		STGamers gamer = stGamers[index];
+		for (int j = 0; j < gamer.starsGet.Length; j++)
 		{
-			if(!arrInt.starsGet[j])
+			if(!gamer.starsGet[j])
 			{
-				arrInt.starsGet[j] = true;
+				gamer.starsGet[j] = true;
 				// Setting j to the length ends the loop after the first unclaimed star is marked,
 				// so only one star is claimed per call.
-				j = arrInt.starsGet.Length;
+				j = gamer.starsGet.Length;
 			}
 		}
-		stGamers[index] = arrInt;
+		stGamers[index] = gamer;
 	}
 
 	//her yıldızın ödül kazanma kısmının yüzdesel durumu
 	public float starsControlsPercent(int index){
-		STGamers arrInt =  stGamers[index];
+		STGamers gamer =  stGamers[index];
 		float returnValue = 0;
-		int pastScore = 0;
-		int nowScore = 0;
+		int starGoal = 0;
+		int starHoles = 0;
 		// Zero holes short-circuits before any division, giving 0 progress.
-		if(arrInt.totalHole == 0) return 0;
-		if(!arrInt.starsGet[0]){
-			pastScore = arrInt.stars[0];
-			nowScore = arrInt.totalHole;
+		if(gamer.totalHole == 0) return 0;
+		if(!gamer.starsGet[0]){
+			starGoal = gamer.stars[0];
+			starHoles = gamer.totalHole;
 			// Integer division truncates before the float assignment: 37 holes against a goal of
 			// 100 gives 37, and 149 of 250 gives 59.
-			returnValue = ( 100 * nowScore ) / ( pastScore ) ;
+			returnValue = ( 100 * starHoles ) / ( starGoal ) ;
 		}
-		else if(!arrInt.starsGet[1]){
-			pastScore = arrInt.stars[1];
+		else if(!gamer.starsGet[1]){
+			starGoal = gamer.stars[1];
 			// Holes already counted toward the first star are subtracted, so 180 total holes gives
 			// 80 of 250, which is 32 percent.
-			nowScore = arrInt.totalHole - arrInt.stars[0];
-			returnValue = (100 * nowScore) / ( pastScore) ;
+			starHoles = gamer.totalHole - gamer.stars[0];
+			returnValue = (100 * starHoles) / ( starGoal) ;
 		}
-		else if(!arrInt.starsGet[2]){
-			pastScore = arrInt.stars[2];
-			nowScore = arrInt.totalHole - arrInt.stars[0] - arrInt.stars[1];
-			returnValue = (100 * nowScore) / ( pastScore) ;
+		else if(!gamer.starsGet[2]){
+			starGoal = gamer.stars[2];
+			starHoles = gamer.totalHole - gamer.stars[0] - gamer.stars[1];
+			returnValue = (100 * starHoles) / ( starGoal) ;
 		}
 		 
 		 if(returnValue > 100 ) returnValue = 100f;
@@ -141,29 +141,29 @@ public class GameJson  {
 	//her yıldıza ulaştıkdan sonra 
 	public int starsControlsGold(int index){
 
-	 	STGamers  arrInt = stGamers[index];
-		int pastScore = 0;
-		int nowScore = 0;
+	 	STGamers  gamer = stGamers[index];
+		int starGoal = 0;
+		int starHoles = 0;
 		int returnGold = 0;
-		if(arrInt.totalHole == 0) return 0;
-		if(!arrInt.starsGet[0]){
-			pastScore = arrInt.stars[0];
-			nowScore = arrInt.totalHole ;
-			if(nowScore >= pastScore){
+		if(gamer.totalHole == 0) return 0;
+		if(!gamer.starsGet[0]){
+			starGoal = gamer.stars[0];
+			starHoles = gamer.totalHole ;
+			if(starHoles >= starGoal){
 				returnGold = starsGold[0];
 			}
 		}
-		else if(!arrInt.starsGet[1]){
-			pastScore = arrInt.stars[1];
-			nowScore = arrInt.totalHole - arrInt.stars[0];
-			if(nowScore >= pastScore){
+		else if(!gamer.starsGet[1]){
+			starGoal = gamer.stars[1];
+			starHoles = gamer.totalHole - gamer.stars[0];
+			if(starHoles >= starGoal){
 				returnGold = starsGold[1];
 			}
 		}
-		else if(!arrInt.starsGet[2]){
-			pastScore = arrInt.stars[2];
-			nowScore = arrInt.totalHole - arrInt.stars[0] - arrInt.stars[1];
-			if(nowScore >= pastScore){
+		else if(!gamer.starsGet[2]){
+			starGoal = gamer.stars[2];
+			starHoles = gamer.totalHole - gamer.stars[0] - gamer.stars[1];
+			if(starHoles >= starGoal){
 				returnGold = starsGold[2];
 			}
 		}		

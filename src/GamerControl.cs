@@ -187,11 +187,11 @@ public class GamerControl : MonoBehaviour {
                 {
                     if (currentGamerPlace == 0)
                     {
-                        leftRightScroll1(false);
+                        leftRightScroll(false);
                     }
                     else
                     {
-                        leftRightScroll1(true);
+                        leftRightScroll(true);
                     }
                 }
                 else if (mainControls.gameType == EnumGameType.game_trible)
@@ -199,9 +199,9 @@ public class GamerControl : MonoBehaviour {
                     // Triple mode steers by screen half. Double mode only has two lanes, so any
                     // tap switches to the other one.
                     if (touch.position.x < (Screen.width / 2))
-                        leftRightScroll1(true);
+                        leftRightScroll(true);
                     else
-                        leftRightScroll1(false);
+                        leftRightScroll(false);
                 }
             }
         }
@@ -209,15 +209,15 @@ public class GamerControl : MonoBehaviour {
 
         if (Input.GetKeyDown(KeyCode.LeftArrow))
         {
-            leftRightScroll1(true);
+            leftRightScroll(true);
         }
         else if (Input.GetKeyDown(KeyCode.RightArrow))
         {
-            leftRightScroll1(false);
+            leftRightScroll(false);
         }
     }
 
-    public void leftRightScroll1(bool isLeft)
+    public void leftRightScroll(bool isLeft)
     {
         // Input is ignored while a lane change is still moving, which keeps currentGamerPlace and
         // the actual position in step.
@@ -227,7 +227,7 @@ public class GamerControl : MonoBehaviour {
             {
                 if (currentGamerPlace > 0)
                 {
-                    StartCoroutine(LeftRightScroll(gamer2, -1.6f,isLeft));
+                    StartCoroutine(enumeratorLeftRightScroll(gamer2, -1.6f,isLeft));
                     currentGamerPlace--;
                 }
             }
@@ -236,22 +236,22 @@ public class GamerControl : MonoBehaviour {
                 // partCount sets how many lanes there are, so lanes run from 0 to partCount - 1.
                 if (currentGamerPlace < (partCount - 1))
                 {
-                    StartCoroutine(LeftRightScroll(gamer2, 1.6f,isLeft));
+                    StartCoroutine(enumeratorLeftRightScroll(gamer2, 1.6f,isLeft));
                     currentGamerPlace++;
                 }
             }
         }
     }
 
-    IEnumerator LeftRightScroll(GameObject obje, float kayma, bool isLeft)
+    IEnumerator enumeratorLeftRightScroll(GameObject gamerObject, float shift, bool isLeft)
     {
         isTumbling = true;
         float runningTime = 0;
 
-        Transform trans = obje.GetComponent<Transform>();
+        Transform trans = gamerObject.GetComponent<Transform>();
 
         Vector3 position1 = trans.position;
-        Vector3 position2 = new Vector3(trans.position.x + kayma, trans.position.y, trans.position.z);
+        Vector3 position2 = new Vector3(trans.position.x + shift, trans.position.y, trans.position.z);
         // The move takes 1.6 / speed seconds at the current speed, so lane changes get faster as
         // the run speeds up.
         float totalRunningTime = Vector3.Distance(position1, position2) / speed2;

@@ -107,7 +107,7 @@ public class MainControls : MonoBehaviour {
 
     public void leftRightScroll(bool isLeft)
     {
-        gamerControl.leftRightScroll1(isLeft);
+        gamerControl.leftRightScroll(isLeft);
     }
 
     /// <summary>

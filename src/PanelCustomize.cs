@@ -195,17 +195,17 @@ public class PanelCustomize : MonoBehaviour
                 }
                 objColor.transform.Find("Open").gameObject.SetActive(false);
 
-                Transform obj1 = objColor.transform.Find("Close/gold");
-                Transform obj2 = objColor.transform.Find("Close/lock");
-                Transform obj3 = objColor.transform.Find("Close/text");
+                Transform closeGold = objColor.transform.Find("Close/gold");
+                Transform closeLock = objColor.transform.Find("Close/lock");
+                Transform closeText = objColor.transform.Find("Close/text");
                 newCol.a = 0.9f;
-                obj1.GetComponent<Image>().color = newCol;
+                closeGold.GetComponent<Image>().color = newCol;
                 newCol.a = 0.7f;
-                obj2.GetComponent<Image>().color = newCol;
+                closeLock.GetComponent<Image>().color = newCol;
                 newCol.a = 0.9f;
-                obj3.GetComponent<Text>().color = newCol;
+                closeText.GetComponent<Text>().color = newCol;
                 
-                obj3.GetComponent<Text>().text = stc.prize.ToString();
+                closeText.GetComponent<Text>().text = stc.prize.ToString();
 
                 int index = i;
                 objColor.transform.Find("Close").gameObject.GetComponent<Button>().onClick.AddListener(() => buttonColorClick(index, isOpen, objColor));
@@ -240,9 +240,9 @@ public class PanelCustomize : MonoBehaviour
     /// </summary>
     void prepeare2()
     {
-        float w = tempgamerCustomize.GetComponent<RectTransform>().sizeDelta.y;
+        float rowHeight = tempgamerCustomize.GetComponent<RectTransform>().sizeDelta.y;
         Vector2 tempVector = tempgamerCustomize.GetComponent<RectTransform>().localPosition;
-        float sp = w / 5;
+        float rowGap = rowHeight / 5;
 
         foreach (Transform obj in gamerCustomizeContent.transform.GetComponentInChildren<Transform>())
         {
@@ -253,9 +253,9 @@ public class PanelCustomize : MonoBehaviour
             }
         }
 
-        int index1 = scripts.GetComponent<MainControls>().tempSelectedIndex;
+        int colorIndex = scripts.GetComponent<MainControls>().tempSelectedIndex;
         Color col = new Color();
-        if (ColorUtility.TryParseHtmlString("#" + colors[index1], out col))
+        if (ColorUtility.TryParseHtmlString("#" + colors[colorIndex], out col))
         {
 
         }
@@ -265,8 +265,8 @@ public class PanelCustomize : MonoBehaviour
 
         for (int i = 0; i < 6; i++)
         {
-            GameJson.STGamers gg = gameJson.stGamers[i];
-            bool isOpen = gg.isOpen;
+            GameJson.STGamers gamer = gameJson.stGamers[i];
+            bool isOpen = gamer.isOpen;
             bool isGetGold = false;
 
 
@@ -289,17 +289,17 @@ public class PanelCustomize : MonoBehaviour
                 col.a = 0.9f;
                 gmc_star1.color = col;
 
-                if (gg.starsGet[0])
+                if (gamer.starsGet[0])
                 {
                     gmc_star1.gameObject.SetActive(true);
                     gmc_star1.color = col;
                 }
-                if (gg.starsGet[1])
+                if (gamer.starsGet[1])
                 {
                     gmc_star2.gameObject.SetActive(true);
                     gmc_star2.color = col;
                 }
-                if (gg.starsGet[2])
+                if (gamer.starsGet[2])
                 {
                     gmc_star3.gameObject.SetActive(true);
                     gmc_star3.color = col;
@@ -317,10 +317,10 @@ public class PanelCustomize : MonoBehaviour
                     gmc_backSelected.SetActive(false);
                 }
 
-                // The bar is hidden below 1%. Otherwise its width is the back width times p / 100.
-                // For example, a back width of 300 with p = 50 gives 150.
-                float p = gameJson.starsControlsPercent(i);
-                if (p < 1)
+                // The bar is hidden below 1%. Otherwise its width is the back width times
+                // percent / 100. For example, a back width of 300 with percent = 50 gives 150.
+                float percent = gameJson.starsControlsPercent(i);
+                if (percent < 1)
                 {
                     gmc_slider.gameObject.SetActive(false);
                     gmc_slider_back.gameObject.SetActive(false);
@@ -329,21 +329,21 @@ public class PanelCustomize : MonoBehaviour
                 {
                     gmc_slider.gameObject.SetActive(true);
                     gmc_slider_back.gameObject.SetActive(true);
-                    float p1 = gmc_slider_back.GetComponent<RectTransform>().sizeDelta.x * p / 100;
-                    gmc_slider.GetComponent<RectTransform>().sizeDelta = new Vector3(p1, gmc_slider.GetComponent<RectTransform>().sizeDelta.y);
+                    float sliderWidth = gmc_slider_back.GetComponent<RectTransform>().sizeDelta.x * percent / 100;
+                    gmc_slider.GetComponent<RectTransform>().sizeDelta = new Vector3(sliderWidth, gmc_slider.GetComponent<RectTransform>().sizeDelta.y);
                 }
 
                 // A value of zero means no reward is waiting. Any other value shows the receive
                 // button with that amount, and a listener is added further down.
-                int p2 = gameJson.starsControlsGold(i);
-                if (p2 == 0)
+                int rewardGold = gameJson.starsControlsGold(i);
+                if (rewardGold == 0)
                 {
                     gmc_receive.gameObject.SetActive(false);
                 }
                 else
                 {
                     gmc_receive.gameObject.SetActive(true);
-                    gmc_receive.transform.Find("text_gold").GetComponent<Text>().text = p2.ToString();
+                    gmc_receive.transform.Find("text_gold").GetComponent<Text>().text = rewardGold.ToString();
                     col.a = 1f;
                     gmc_receive.GetComponent<Image>().color = col;
                     isGetGold = true;
@@ -356,17 +356,17 @@ public class PanelCustomize : MonoBehaviour
                 gmc_textBest.gameObject.SetActive(true);
                 gmc_textTrans.gameObject.SetActive(true);
 
-                gmc_textTrans.text = gg.totalHole.ToString() + " Hole";
+                gmc_textTrans.text = gamer.totalHole.ToString() + " Hole";
                 // The best score is kept per game type and is indexed by mainControls.gameType. A
                 // score of zero hides the text.
-                gmc_textBest.text = "Best " + gg.bestScore[(int)mainControls.gameType].ToString();
+                gmc_textBest.text = "Best " + gamer.bestScore[(int)mainControls.gameType].ToString();
 
 
-                if (gg.bestScore[(int)mainControls.gameType] == 0)
+                if (gamer.bestScore[(int)mainControls.gameType] == 0)
                 {
                     gmc_textBest.gameObject.SetActive(false);
                 }
-                if (gg.totalHole == 0)
+                if (gamer.totalHole == 0)
                 {
                     gmc_textTrans.gameObject.SetActive(false);
                 }
@@ -381,43 +381,43 @@ public class PanelCustomize : MonoBehaviour
                 gmc_close.SetActive(true);
                 gmc_backSelected.SetActive(false);
 
-                Transform obj1 = gmc_close.transform.Find("gold");
-                Transform obj2 = gmc_close.transform.Find("lock");
-                Transform obj3 = gmc_close.transform.Find("text");
+                Transform closeGold = gmc_close.transform.Find("gold");
+                Transform closeLock = gmc_close.transform.Find("lock");
+                Transform closeText = gmc_close.transform.Find("text");
                 col.a = 0.9f;
-                obj1.GetComponent<Image>().color = col;
+                closeGold.GetComponent<Image>().color = col;
                 col.a = 0.7f;
-                obj2.GetComponent<Image>().color = col;
+                closeLock.GetComponent<Image>().color = col;
                 col.a = 0.9f;
-                obj3.GetComponent<Text>().color = col;
+                closeText.GetComponent<Text>().color = col;
 
-                obj3.GetComponent<Text>().text = gg.prize.ToString();
+                closeText.GetComponent<Text>().text = gamer.prize.ToString();
 
             }
 
 
-            GameObject objColor = Instantiate(tempgamerCustomize, gamerCustomizeContent.transform);
-            objColor.transform.parent = gamerCustomizeContent.transform;
-            // Rows are stacked downward, with a gap of a fifth of the row height. For w = 100 (sp
-            // = 20): row 0 is at y = -60 and row 1 at y = -180.
-            objColor.GetComponent<RectTransform>().transform.localPosition = new Vector2(tempVector.x, -(w + sp) * i - (w + sp) / 2);
+            GameObject objGamer = Instantiate(tempgamerCustomize, gamerCustomizeContent.transform);
+            objGamer.transform.parent = gamerCustomizeContent.transform;
+            // Rows are stacked downward, with a gap of a fifth of the row height. For rowHeight = 100
+            // (rowGap = 20): row 0 is at y = -60 and row 1 at y = -180.
+            objGamer.GetComponent<RectTransform>().transform.localPosition = new Vector2(tempVector.x, -(rowHeight + rowGap) * i - (rowHeight + rowGap) / 2);
 
-            objColor.name = "Gamer_temp_" + i.ToString();
+            objGamer.name = "Gamer_temp_" + i.ToString();
 
-            objColor.SetActive(true);
+            objGamer.SetActive(true);
 
 
             // The clone's own Image is turned off. Only its child elements show.
-            objColor.GetComponent<Image>().enabled = false;
+            objGamer.GetComponent<Image>().enabled = false;
 
 
 
             int index = i;
-            objColor.transform.Find("ButtonSelect").gameObject.GetComponent<Button>().onClick.AddListener(() => buttonClickGamersIndex(index, isOpen, objColor));
+            objGamer.transform.Find("ButtonSelect").gameObject.GetComponent<Button>().onClick.AddListener(() => buttonClickGamersIndex(index, isOpen, objGamer));
 
             if (isGetGold)
             {
-                objColor.transform.Find("receive").GetComponent<Button>().onClick.AddListener(() => buttonClickGamer_GoldRecieve(objColor, index));
+                objGamer.transform.Find("receive").GetComponent<Button>().onClick.AddListener(() => buttonClickGamer_GoldRecieve(objGamer, index));
             }
         }
         tempgamerCustomize.SetActive(false);
@@ -429,10 +429,10 @@ public class PanelCustomize : MonoBehaviour
     public void setColorTempStyle()
     {
         int index = scripts.GetComponent<MainControls>().tempSelectedIndex;
-        string colIndex = colors[index];
+        string colorHex = colors[index];
         Color newCol = new Color();
 
-        if (ColorUtility.TryParseHtmlString("#" + colIndex, out newCol))
+        if (ColorUtility.TryParseHtmlString("#" + colorHex, out newCol))
         {
 
 
@@ -444,14 +444,14 @@ public class PanelCustomize : MonoBehaviour
 
         // Skybox textures are indexed in step with colors, and the same texture is used on all six
         // faces.
-        Texture2D tt = texture_skybox[index];
+        Texture2D texture = texture_skybox[index];
 
-        mat_skybox.SetTexture("_FrontTex", tt);
-        mat_skybox.SetTexture("_BackTex", tt);
-        mat_skybox.SetTexture("_LeftTex", tt);
-        mat_skybox.SetTexture("_RightTex", tt);
-        mat_skybox.SetTexture("_UpTex", tt);
-        mat_skybox.SetTexture("_DownTex", tt);
+        mat_skybox.SetTexture("_FrontTex", texture);
+        mat_skybox.SetTexture("_BackTex", texture);
+        mat_skybox.SetTexture("_LeftTex", texture);
+        mat_skybox.SetTexture("_RightTex", texture);
+        mat_skybox.SetTexture("_UpTex", texture);
+        mat_skybox.SetTexture("_DownTex", texture);
 
         selectColor = newCol;
     }
@@ -459,10 +459,10 @@ public class PanelCustomize : MonoBehaviour
     /// Open tiles select the colour right away. Locked tiles are bought only if there is enough
     /// gold. The unlock and selection happen after the 0.5 s wait in enumarator_wait.
     /// </summary>
-    void buttonColorClick(int index, bool isOpen, GameObject obje)
+    void buttonColorClick(int index, bool isOpen, GameObject tile)
     {
         mainControls.mySound.buttonClicked();
-        GameJson.STColor stg = gameJson.sTColors[index];
+        GameJson.STColor stc = gameJson.sTColors[index];
         if (isOpen)
         {
             scripts.GetComponent<MainControls>().setTempSelectedIndex(index);
@@ -471,12 +471,12 @@ public class PanelCustomize : MonoBehaviour
         }
         else
         {
-            if (mainControls.goldTotal >= stg.prize)
+            if (mainControls.goldTotal >= stc.prize)
             {
                 // The cost is passed as a negative amount. mainControls.goldTotal itself only
                 // changes when that animation finishes.
-                goldChain_inscrease(-stg.prize);
-                StartCoroutine(enumerator_BigAndSmaal(obje, false));
+                goldChain_inscrease(-stc.prize);
+                StartCoroutine(enumerator_BigAndSmaal(tile, false));
                 StartCoroutine(enumarator_wait(0.5f, 2, index));
             }
             else
@@ -488,7 +488,7 @@ public class PanelCustomize : MonoBehaviour
 
         }
     }
-    public void buttonClickGamersIndex(int index, bool isOpen, GameObject obje)
+    public void buttonClickGamersIndex(int index, bool isOpen, GameObject tile)
     {
         mainControls.mySound.buttonClicked();
         GameJson.STGamers stg = gameJson.stGamers[index];
@@ -503,7 +503,7 @@ public class PanelCustomize : MonoBehaviour
             {
                 // Unlike the colour purchase, the tile animation starts before the gold deduction.
                 // Both run at the same time, so the visible result is the same.
-                StartCoroutine(enumerator_BigAndSmaal(obje, true));
+                StartCoroutine(enumerator_BigAndSmaal(tile, true));
                 goldChain_inscrease(-stg.prize);
                 StartCoroutine(enumarator_wait(0.5f, 1, index));
             }
@@ -563,9 +563,9 @@ public class PanelCustomize : MonoBehaviour
         buttonCollapse.gameObject.SetActive(false);
     }
 
-    IEnumerator enumerator_BigAndSmaal(GameObject obje, bool isBig)
+    IEnumerator enumerator_BigAndSmaal(GameObject tile, bool isBig)
     {
-        Vector2 p1 = obje.GetComponent<RectTransform>().localScale;
+        Vector2 p1 = tile.GetComponent<RectTransform>().localScale;
         // The target is half the starting scale. At 0.3 s the tile has moved 75% of the way there,
         // because the ratio divides by 0.4.
         Vector2 p2 = p1 - p1 / 2;
@@ -581,7 +581,7 @@ public class PanelCustomize : MonoBehaviour
 
             if (runningTime < timeSelect[0])
             {
-                obje.GetComponent<RectTransform>().localScale = Vector2.Lerp(p1, p2, (runningTime) / totalRunningTime);
+                tile.GetComponent<RectTransform>().localScale = Vector2.Lerp(p1, p2, (runningTime) / totalRunningTime);
             }
             else if (runningTime == timeSelect[1])
             {
@@ -593,17 +593,17 @@ public class PanelCustomize : MonoBehaviour
                 {
                     // The shrunken scale is taken once, when the grow-back phase begins, so the
                     // return starts from wherever the shrink actually stopped.
-                    p2 = obje.GetComponent<RectTransform>().localScale;
+                    p2 = tile.GetComponent<RectTransform>().localScale;
                     isControl = true;
                 }
 
-                obje.GetComponent<RectTransform>().localScale = Vector2.Lerp(p2, p1, (runningTime - timeSelect[1]) / (0.2f));
+                tile.GetComponent<RectTransform>().localScale = Vector2.Lerp(p2, p1, (runningTime - timeSelect[1]) / (0.2f));
 
             }
             yield return 0;
 
         }
-        obje.GetComponent<RectTransform>().localScale = p1;
+        tile.GetComponent<RectTransform>().localScale = p1;
     }
     IEnumerator enumarator_GoldChain_gamerType_increase(GameObject gold, GameObject text_gold)
     {
@@ -648,21 +648,21 @@ public class PanelCustomize : MonoBehaviour
     }
     void goldChain_inscrease(int inscrease)
     {
-        GameObject obj = goldChainGameObject.transform.Find("gold").gameObject;
-        GameObject obj2 = goldChainGameObject.transform.Find("text").gameObject;
+        GameObject goldIcon = goldChainGameObject.transform.Find("gold").gameObject;
+        GameObject goldText = goldChainGameObject.transform.Find("text").gameObject;
 
-        StartCoroutine(enumerator_GoldChain_inscrease(inscrease, obj, obj2));
+        StartCoroutine(enumerator_GoldChain_inscrease(inscrease, goldIcon, goldText));
     }
-    IEnumerator enumerator_GoldChain_inscrease(int inscrease, GameObject obje, GameObject obje2)
+    IEnumerator enumerator_GoldChain_inscrease(int inscrease, GameObject goldIcon, GameObject goldText)
     {
-        Vector2 p1 = obje.GetComponent<RectTransform>().sizeDelta;
+        Vector2 p1 = goldIcon.GetComponent<RectTransform>().sizeDelta;
         // The pulse doubles the icon and the text size. The originals are restored after the loop.
         Vector2 p2 = p1 + p1;
 
-        Vector2 p3 = obje2.GetComponent<RectTransform>().sizeDelta;
+        Vector2 p3 = goldText.GetComponent<RectTransform>().sizeDelta;
         Vector2 p4 = p3 + p3;
 
-        Text text = obje2.GetComponent<Text>();
+        Text text = goldText.GetComponent<Text>();
         if (inscrease > 0)
         {
             mainControls.mySound.goldInscrease();
@@ -681,8 +681,8 @@ public class PanelCustomize : MonoBehaviour
 
             if (runningTime < timeSelect[0])
             {
-                obje.GetComponent<RectTransform>().sizeDelta = Vector2.Lerp(p1, p2, (runningTime) / totalRunningTime);
-                obje2.GetComponent<RectTransform>().sizeDelta = Vector2.Lerp(p3, p4, (runningTime) / totalRunningTime);
+                goldIcon.GetComponent<RectTransform>().sizeDelta = Vector2.Lerp(p1, p2, (runningTime) / totalRunningTime);
+                goldText.GetComponent<RectTransform>().sizeDelta = Vector2.Lerp(p3, p4, (runningTime) / totalRunningTime);
             }
             else if (runningTime < timeSelect[1])
             {
@@ -690,8 +690,8 @@ public class PanelCustomize : MonoBehaviour
             }
             else if (runningTime < timeSelect[2])
             {
-                obje.GetComponent<RectTransform>().sizeDelta = Vector2.Lerp(p2, p1, (runningTime) / totalRunningTime);
-                obje2.GetComponent<RectTransform>().sizeDelta = Vector2.Lerp(p4, p3, (runningTime) / totalRunningTime);
+                goldIcon.GetComponent<RectTransform>().sizeDelta = Vector2.Lerp(p2, p1, (runningTime) / totalRunningTime);
+                goldText.GetComponent<RectTransform>().sizeDelta = Vector2.Lerp(p4, p3, (runningTime) / totalRunningTime);
             }
 
 
@@ -706,8 +706,8 @@ public class PanelCustomize : MonoBehaviour
         // effect only once their animation ends.
         mainControls.goldTotal+= inscrease;
         text.text = mainControls.goldTotal.ToString();
-        obje.GetComponent<RectTransform>().sizeDelta = p1;
-        obje2.GetComponent<RectTransform>().sizeDelta = p3;
+        goldIcon.GetComponent<RectTransform>().sizeDelta = p1;
+        goldText.GetComponent<RectTransform>().sizeDelta = p3;
 
     }
     ////////////////////

@@ -153,13 +153,13 @@ public class PanelGame : MonoBehaviour {
         loadingContinueGameObecjt.SetActive(true);
 
         cl.a = 0;
-        float alpha = 0;
+        float fill = 0;
         while(runningTime < totalRunningTime){
             runningTime += Time.deltaTime;
             // Fill grows from 0 to 1 over five seconds: after 2.5 s the ring is half full.
-            alpha = runningTime / totalRunningTime;
+            fill = runningTime / totalRunningTime;
 
-            front.fillAmount = alpha;
+            front.fillAmount = fill;
 
             // The text appears only after two seconds, once the countdown has run for a while.
             if(runningTime > 2 && !text.activeSelf){

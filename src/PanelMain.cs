@@ -409,16 +409,16 @@ public class PanelMain : MonoBehaviour
     /// <summary>
     /// GoldChain sayac ve size
     /// </summary>
-    private IEnumerator enumerator_GoldChain_inscrease(int inscrease , GameObject obje , GameObject obje2)
+    private IEnumerator enumerator_GoldChain_inscrease(int inscrease , GameObject goldButton , GameObject goldText)
     {
         // Waits half a second so the count starts after the panel has appeared.
         yield return new WaitForSeconds(0.5f);
         // The animation uses localScale only, doubling it and back.
-        Vector2 vecInt1 = obje.transform.localScale;
-        Vector2 vecInt2 = vecInt1 + vecInt1;
+        Vector2 scaleNormal = goldButton.transform.localScale;
+        Vector2 scaleDouble = scaleNormal + scaleNormal;
 
 
-        Text text = obje2.GetComponent<Text>();
+        Text text = goldText.GetComponent<Text>();
         float runningTime = 0;
         float totalRunningTime = 0.5f;
         float[] timeSelect = new float[3] { 0.2f , 0.3f , 0.5f};
@@ -434,7 +434,7 @@ public class PanelMain : MonoBehaviour
             // The icon grows up to 0.2 s, holds to 0.3 s, then shrinks until 0.5 s. Lerp uses the
             // full 0.5 s, so it peaks near 1.4 times rather than twice.
             if(runningTime < timeSelect[0]){
-                obje.transform.localScale = Vector2.Lerp(vecInt1, vecInt2, runningTime / totalRunningTime);
+                goldButton.transform.localScale = Vector2.Lerp(scaleNormal, scaleDouble, runningTime / totalRunningTime);
             }
           
             else if(runningTime < timeSelect[1]){
@@ -442,7 +442,7 @@ public class PanelMain : MonoBehaviour
             }
 
             else if(runningTime < timeSelect[2]){
-                obje.transform.localScale = Vector2.Lerp(vecInt2, vecInt1, runningTime / totalRunningTime);
+                goldButton.transform.localScale = Vector2.Lerp(scaleDouble, scaleNormal, runningTime / totalRunningTime);
             }
 
             
@@ -453,7 +453,7 @@ public class PanelMain : MonoBehaviour
         }
 
         text.text = mainControls.goldTotal.ToString();
-        obje.transform.localScale = vecInt1;
+        goldButton.transform.localScale = scaleNormal;
 
 
     }

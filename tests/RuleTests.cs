@@ -1,7 +1,7 @@
 using System.Linq;
 using Xunit;
 
-/// <summary>The rules that the jobs rest on.</summary>
+/// <summary>The rules that play rests on.</summary>
 public class RuleTests : GameTest
 {
     [Fact]

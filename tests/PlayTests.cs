@@ -2,8 +2,8 @@ using System.Linq;
 using UnityEngine;
 using Xunit;
 
-/// <summary>One short test for each job of the game, played through the example's commands.</summary>
-public class JobTests : GameTest
+/// <summary>One short test for each thing the game does, played through the example's commands.</summary>
+public class PlayTests : GameTest
 {
     [Fact]
     public void StartShowsGoldHiddenBestSelectedModeAndTheme()
